@@ -1,0 +1,135 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.SceneManagement;
+using UnityEngine;
+
+namespace JalneDex
+{
+    public class SceneLoader : MonoBehaviour
+    {
+        public static SceneLoader load { get; private set; }
+        bool doneLoadingScene;
+        int progresLoadingScene;
+
+        private void Awake()
+        {
+            // The first instance stays the shared reference; later ones are neither registered nor
+            // destroyed.
+            if (!load)
+            {
+                load = this;
+            }
+        }
+
+        public void Scenes(string names,int loadMode)
+        {
+            // 1 adds the level and 2 replaces the current one; any other value loads nothing.
+            switch (loadMode)
+            {
+                case 1:
+                    SceneManager.LoadScene(names, LoadSceneMode.Additive);
+                    break;
+                case 2:
+                    SceneManager.LoadScene(names, LoadSceneMode.Single);
+                    break;
+            }
+
+        }
+        public void Scenes(string names)
+        {
+            SceneManager.LoadScene(names);
+        }
+
+        //Async
+
+        IEnumerator IScenesAsync(string names, int loadMode)
+        {
+            AsyncOperation operation = null;
+
+            switch (loadMode)
+            {
+                case 1:
+                    operation = SceneManager.LoadSceneAsync(names, LoadSceneMode.Additive);
+                    break;
+                case 2:
+                    operation = SceneManager.LoadSceneAsync(names, LoadSceneMode.Single);
+                    break;
+            }
+            // Holds the loaded level back until the timed counter below finishes.
+            operation.allowSceneActivation = false;
+
+            yield return new WaitForEndOfFrame();
+
+            // Progress follows time, not the operation: it goes from 0 to 120 in steps of 20 over
+            // six half-second waits, about three seconds.
+            while (progresLoadingScene <= 100)
+            {
+                yield return new WaitForSeconds(.5f);
+
+                progresLoadingScene = progresLoadingScene + 20;
+            }
+
+            yield return new WaitForEndOfFrame();
+            // Reports done once the counter finishes, just before the level is allowed to
+            // activate.
+            doneLoadingScene = true;
+            operation.allowSceneActivation = true;
+
+        }
+        IEnumerator IScenesAsync(string names)
+        {
+            AsyncOperation operation = SceneManager.LoadSceneAsync(names);
+            operation.allowSceneActivation = false;
+
+            yield return new WaitForEndOfFrame();
+
+            while (progresLoadingScene <= 100)
+            {
+                yield return new WaitForSeconds(.5f);
+
+                progresLoadingScene = progresLoadingScene + 20;
+            }
+
+            yield return new WaitForEndOfFrame();
+            doneLoadingScene = true;
+            operation.allowSceneActivation = true;
+
+        }
+
+
+        //Method
+
+        public void ScenesAsync(string names, int loadMode)
+        {
+            // The coroutine runs on this component, so deactivating its GameObject stops the load.
+            StartCoroutine(IScenesAsync(names, loadMode));
+        }
+        public void ScenesAsync(string names)
+        {
+            StartCoroutine(IScenesAsync(names));
+
+        }
+        public bool IsSceneDone()
+        {
+            return doneLoadingScene;
+        }
+        public int GetSceneLoadingProgres()
+        {
+            return progresLoadingScene;
+        }
+        public void UnLoadScenes(string names)
+        {
+            // Starts unloading and returns without waiting for it to finish.
+            SceneManager.UnloadSceneAsync(names);
+        }
+
+        public string GetActiveSceneNames()
+        {
+            return SceneManager.GetActiveScene().name;
+        }
+        public int GetActiveSceneBuildIndexs()
+        {
+            return SceneManager.GetActiveScene().buildIndex;
+        }
+    }
+}
