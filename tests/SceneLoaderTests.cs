@@ -47,17 +47,21 @@ public class SceneLoaderTests
     [Fact]
     public void ScenesAsyncCountsThenActivates()
     {
-        loader.ScenesAsync("B", 2);
-        Engine.Frame(.5f);
-        for (int progres = 0; progres <= 120; progres += 20)
+        loader.gameObject.AddComponent<ObjekLoader>();
+        foreach (string name in new[] { "B", "C" })
         {
-            Assert.Equal(progres, loader.GetSceneLoadingProgres());
-            Assert.False(loader.IsSceneDone());
+            loader.ScenesAsync(name, 2);
             Engine.Frame(.5f);
+            for (int progres = 0; progres <= 120; progres += 20)
+            {
+                Assert.Equal(progres, loader.GetSceneLoadingProgres());
+                Assert.False(loader.IsSceneDone());
+                Engine.Frame(.5f);
+            }
+            Assert.True(loader.IsSceneDone());
+            Assert.NotEqual(name, loader.GetActiveSceneNames());
+            Engine.Frame(.5f);
+            Assert.Equal(name, loader.GetActiveSceneNames());
         }
-        Assert.True(loader.IsSceneDone());
-        Assert.Equal("A", loader.GetActiveSceneNames());
-        Engine.Frame(.5f);
-        Assert.Equal("B", loader.GetActiveSceneNames());
     }
 }

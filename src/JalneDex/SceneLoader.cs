@@ -44,6 +44,8 @@ namespace JalneDex
 
         IEnumerator IScenesAsync(string names, int loadMode)
         {
+            progresLoadingScene = 0;
+            doneLoadingScene = false;
             AsyncOperation operation = null;
 
             switch (loadMode)
@@ -78,6 +80,8 @@ namespace JalneDex
         }
         IEnumerator IScenesAsync(string names)
         {
+            progresLoadingScene = 0;
+            doneLoadingScene = false;
             AsyncOperation operation = SceneManager.LoadSceneAsync(names);
             operation.allowSceneActivation = false;
 
