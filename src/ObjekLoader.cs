@@ -5,13 +5,13 @@ using UnityEngine;
 /// </summary>
 public class ObjekLoader : MonoBehaviour
 {
-    private static ObjekLoader inc;
+    private static ObjekLoader instance;
 
     private void Awake()
     {
-        if (!inc)
+        if (!instance)
         {
-            inc = this;
+            instance = this;
 
             DontDestroyOnLoad(gameObject);
         }
