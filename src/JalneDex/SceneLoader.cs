@@ -21,28 +21,28 @@ namespace JalneDex
             }
         }
 
-        public void Scenes(string names,int loadMode)
+        public void Scenes(string scene,int loadMode)
         {
             // 1 adds the level and 2 replaces the current one; any other value loads nothing.
             switch (loadMode)
             {
                 case 1:
-                    SceneManager.LoadScene(names, LoadSceneMode.Additive);
+                    SceneManager.LoadScene(scene, LoadSceneMode.Additive);
                     break;
                 case 2:
-                    SceneManager.LoadScene(names, LoadSceneMode.Single);
+                    SceneManager.LoadScene(scene, LoadSceneMode.Single);
                     break;
             }
 
         }
-        public void Scenes(string names)
+        public void Scenes(string scene)
         {
-            SceneManager.LoadScene(names);
+            SceneManager.LoadScene(scene);
         }
 
         //Async
 
-        IEnumerator IScenesAsync(string names, int loadMode)
+        IEnumerator IScenesAsync(string scene, int loadMode)
         {
             progresLoadingScene = 0;
             doneLoadingScene = false;
@@ -51,10 +51,10 @@ namespace JalneDex
             switch (loadMode)
             {
                 case 1:
-                    operation = SceneManager.LoadSceneAsync(names, LoadSceneMode.Additive);
+                    operation = SceneManager.LoadSceneAsync(scene, LoadSceneMode.Additive);
                     break;
                 case 2:
-                    operation = SceneManager.LoadSceneAsync(names, LoadSceneMode.Single);
+                    operation = SceneManager.LoadSceneAsync(scene, LoadSceneMode.Single);
                     break;
             }
             // Holds the loaded level back until the timed counter below finishes.
@@ -78,11 +78,11 @@ namespace JalneDex
             operation.allowSceneActivation = true;
 
         }
-        IEnumerator IScenesAsync(string names)
+        IEnumerator IScenesAsync(string scene)
         {
             progresLoadingScene = 0;
             doneLoadingScene = false;
-            AsyncOperation operation = SceneManager.LoadSceneAsync(names);
+            AsyncOperation operation = SceneManager.LoadSceneAsync(scene);
             operation.allowSceneActivation = false;
 
             yield return new WaitForEndOfFrame();
@@ -103,14 +103,14 @@ namespace JalneDex
 
         //Method
 
-        public void ScenesAsync(string names, int loadMode)
+        public void ScenesAsync(string scene, int loadMode)
         {
             // The coroutine runs on this component, so deactivating its GameObject stops the load.
-            StartCoroutine(IScenesAsync(names, loadMode));
+            StartCoroutine(IScenesAsync(scene, loadMode));
         }
-        public void ScenesAsync(string names)
+        public void ScenesAsync(string scene)
         {
-            StartCoroutine(IScenesAsync(names));
+            StartCoroutine(IScenesAsync(scene));
 
         }
         public bool IsSceneDone()
@@ -121,10 +121,10 @@ namespace JalneDex
         {
             return progresLoadingScene;
         }
-        public void UnLoadScenes(string names)
+        public void UnLoadScenes(string scene)
         {
             // Starts unloading and returns without waiting for it to finish.
-            SceneManager.UnloadSceneAsync(names);
+            SceneManager.UnloadSceneAsync(scene);
         }
 
         public string GetActiveSceneNames()
